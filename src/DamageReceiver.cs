@@ -87,6 +87,7 @@ public class DamageReceiver : MonoBehaviour
             if( messageHimself != string.Empty ) SendMessage( messageHimself );
             if( damageStatus == 1 ) WantedSend();
             Destroy( body );
+            enabled = false;
         }
     }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class money : MonoBehaviour
 {
-    public int CoinCount;
+    public int lulz;
     public Texture gui;
     public GUIStyle TextStyle;
     public runner rCont;
@@ -36,7 +36,7 @@ public class money : MonoBehaviour
         {
             // Above speed 7.5 each pickup counts double, the same threshold that slides the "2X"
             // panel in.
-            if( rCont.speed > 7.5f ) CoinCount += v * 2; else CoinCount += v;
+            if( rCont.speed > 7.5f ) lulz += v * 2; else lulz += v;
             sound.Play();
         }
     }
@@ -64,6 +64,6 @@ public class money : MonoBehaviour
     {
         GUI.DrawTexture( new Rect( wight, 0, guiS.windowSize * 3, guiS.windowSize ), gui );
         GUI.Label( new Rect( wight2 - guiS.windowSize * 1.15f, 0, guiS.windowSize, guiS.windowSize ), "2X", TextStyle );
-        GUI.Label( new Rect( wight2, 0, guiS.windowSize, guiS.windowSize ), RuntimeServices.op_Addition( string.Empty, CoinCount ), TextStyle );
+        GUI.Label( new Rect( wight2, 0, guiS.windowSize, guiS.windowSize ), RuntimeServices.op_Addition( string.Empty, lulz ), TextStyle );
     }
 }

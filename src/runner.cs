@@ -3,6 +3,16 @@ using System.Collections;
 using System.IO;
 
 [System.Serializable]
+public class AdditionGroup {
+	public int additionInt;
+	public float additionFloat;
+	public bool additionStat;
+	public GameObject additionObject;
+	public AnimationClip additionAnim;
+	public float upgradePrice;
+}
+
+[System.Serializable]
 public class runner : MonoBehaviour {
 	public float speed;                                                                     //Скорость персонажа
 	public float boost;                                                                     //Показывает насколько будет увиличиваться скорость
@@ -421,10 +431,10 @@ public class runner : MonoBehaviour {
 				if (GUI.Button (new Rect (0, Screen.height*0.25f, Screen.width, Screen.height*0.125f), "YouTube")) {
 					Application.OpenURL ("http://youtube.com/user/exampleuser");
 				}
-				if (GUI.Button (new Rect (0, Screen.height*0.375f, Screen.width, Screen.height*0.125f), "VK")) {
+				if (GUI.Button (new Rect (0, Screen.height*0.375f, Screen.width*0.5f, Screen.height*0.125f), "VK")) {
 					Application.OpenURL ("https://vk.com/example_lab");
 				}
-				if (GUI.Button (new Rect (0, Screen.height*0.375f, Screen.width, Screen.height*0.125f), "Twitter")) {
+				if (GUI.Button (new Rect (Screen.width*0.5f, Screen.height*0.375f, Screen.width*0.5f, Screen.height*0.125f), "Twitter")) {
 					Application.OpenURL ("https://twitter.com/exampleuser");
 				}
 				if (GUI.Button (new Rect (0, Screen.height*0.5f, Screen.width, Screen.height*0.125f), "Google+")) {
