@@ -92,8 +92,11 @@ public class ScriptTests
 		g.Do("wait 3");
 		Assert.InRange(turret.eulerAngles.y, target, target + 10);
 		g.Get<targetRotation>("Turret").smoothRotation = false;
+		g.Runner.game = false;
 		g.Do("wait 1.1");
-		Assert.Equal(Yaw(turret.position, g.Player.position), turret.eulerAngles.y, 1);
+		g.Player.position = new Vector3(3.5f, 0, 40);
+		g.Do("wait 0.02");
+		Assert.Equal(0, turret.eulerAngles.y, 1);
 	}
 
 	[Fact]
@@ -157,10 +160,13 @@ public class ScriptTests
 	[Fact]
 	public void FpsControlMovesByItsSpeedEachPhysicsStep()
 	{
-		var g = new Game().Do("axis Horizontal 1", "axis Vertical -1", "wait 1");
-		Vector3 p = g.Find("FreeCam").transform.position;
-		Assert.Equal(11, p.x, 1);
-		Assert.Equal(-5, p.z, 1);
+		var g = new Game().Do("axis Horizontal 1", "axis Vertical 1", "wait 1");
+		Transform cam = g.Find("FreeCam").transform;
+		Assert.Equal(11, cam.position.x, 1);
+		Assert.Equal(5, cam.position.z, 1);
+		g.Do("axis Horizontal -1", "axis Vertical -1", "wait 0.5");
+		Assert.Equal(8.5f, cam.position.x, 1);
+		Assert.Equal(2.5f, cam.position.z, 1);
 	}
 
 	[Fact]

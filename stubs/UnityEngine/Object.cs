@@ -250,8 +250,8 @@ namespace UnityEngine
 
 		public Quaternion rotation
 		{
-			get { return (object)parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
-			set { localRotation = (object)parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+			get { return (object)parentTransform == null ? localRotation : Quaternion.Multiply(parentTransform.rotation, localRotation); }
+			set { localRotation = (object)parentTransform == null ? value : Quaternion.Multiply(Quaternion.Inverse(parentTransform.rotation), value); }
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
@@ -261,7 +261,7 @@ namespace UnityEngine
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			position = point + q * (position - point);
-			rotation = q * rotation;
+			rotation = Quaternion.Multiply(q, rotation);
 		}
 	}
 }
