@@ -57,6 +57,14 @@ public class Game
 	/// <summary>Only this level block is spawned from now on.</summary>
 	public Game Level(int block) { Cont.blocksGroup = new[] { Cont.blocksGroup[block] }; return this; }
 
+	/// <summary>Has the controller place an air coin, with the player stopped out of its reach.</summary>
+	public Game AirCoin()
+	{
+		Runner.game = false;
+		Player.position = new Vector3(5, 0, 2);
+		return Do("send GameController AirLulzAdd");
+	}
+
 	/// <summary>Puts the player in a lane at z, on the ground.</summary>
 	public Game Place(int lane, float z)
 	{

@@ -157,10 +157,7 @@ public class RunnerTests
 	[Fact]
 	public void AirCoinsArePlacedAndReplaced()
 	{
-		var g = new Game();
-		g.Runner.game = false;
-		g.Player.position = new Vector3(5, 0, 2);
-		g.Do("send GameController AirLulzAdd", "wait 0.1");
+		var g = new Game().AirCoin().Do("wait 0.1");
 		GameObject first = g.Find("Coin(Clone)");
 		Assert.Equal(2, first.transform.position.z);
 		Assert.InRange(first.transform.position.x, -2, 1);

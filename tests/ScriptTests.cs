@@ -102,10 +102,7 @@ public class ScriptTests
 	[Fact]
 	public void CoinsSpinSixtyDegreesASecond()
 	{
-		var g = new Game();
-		g.Runner.game = false;
-		g.Player.position = new Vector3(5, 0, 2);
-		g.Do("send GameController AirLulzAdd", "wait 1");
+		var g = new Game().AirCoin().Do("wait 1");
 		Assert.Equal(60, g.Find("Coin(Clone)").transform.eulerAngles.y, 0);
 	}
 
