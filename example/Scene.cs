@@ -79,7 +79,8 @@ public static class Scene
 	{
 		GameObject block = Make(name, Vector3.zero);
 		Box(block, new Vector3(0, -0.5f, 0), new Vector3(5, 1, 26), false);
-		Trigger(block, "NewBlock", new Vector3(0, 1, 3), new Vector3(5, 2, 0.5f), "NewBlock", 0);
+		// At z 2, where the player rests at the start, and tall enough to meet a revived player coming down.
+		Trigger(block, "NewBlock", new Vector3(0, 5, 2), new Vector3(5, 10, 0.5f), "NewBlock", 0);
 		if (obstacles)
 		{
 			Box(Make("Road", new Vector3(roadLane, roadHeight / 2, 7), block, "road"), Vector3.zero, new Vector3(0.9f, roadHeight, 3), false);
@@ -166,6 +167,7 @@ public static class Scene
 		mon.rCont = run;
 		mon.sound = Sound(Make("CoinSound", Vector3.zero, player), "coin");
 		mon.guiS = guiS;
+		mon.enabled = false;
 
 		var startBlock = Block("StartBlock", false, 0, 0, 0, 0);
 		var protect = Make("Protect", Vector3.zero);

@@ -54,7 +54,7 @@ public class Game
 		return Do(FormattableString.Invariant($"click {r.x + r.width / 2} {r.y + r.height / 2}"));
 	}
 
-	/// <summary>Only this level block is spawned from now on.</summary>
+	/// <summary>Only this level block is spawned from now on; in setup, before the first frame spawns one.</summary>
 	public Game Level(int block) { Cont.blocksGroup = new[] { Cont.blocksGroup[block] }; return this; }
 
 	/// <summary>Has the controller place an air coin, with the player stopped out of its reach.</summary>

@@ -11,7 +11,9 @@ public class RunnerTests
 	{
 		var g = new Game();
 		Assert.True(g.Shows("Play"));
+		Assert.False(g.Shows("coinPanel"));
 		g.Click("Play").Do("wait 0.1");
+		Assert.True(g.Shows("coinPanel"));
 		Assert.Equal(5, g.Runner.speed, 1);
 		Assert.Equal("run", g.Clip("Player"));
 		Assert.True(Game.Logged("sound Track 1"));
@@ -77,7 +79,7 @@ public class RunnerTests
 	[Fact]
 	public void TheHipOnARoadCatchesAndEndsASlowRun()
 	{
-		var g = new Game().Level(0).Click("Play").Do("wait 0.5").Place(1, 30);
+		var g = new Game(setup: x => x.Level(0)).Click("Play").Do("wait 0.5").Place(1, 30);
 		g.Runner.speed = 8;
 		g.Do("wait 0.6");
 		Assert.True(g.Runner.catchAnon);
@@ -94,7 +96,7 @@ public class RunnerTests
 	[Fact]
 	public void TheBellyOnALowRoadClings()
 	{
-		var g = new Game().Level(1).Click("Play").Do("wait 0.5").Place(-1, 30);
+		var g = new Game(setup: x => x.Level(1)).Click("Play").Do("wait 0.5").Place(-1, 30);
 		g.Runner.speed = 8;
 		g.Do("wait 0.6");
 		Assert.Equal("clungRun", g.Clip("Player"));
@@ -105,7 +107,7 @@ public class RunnerTests
 	[Fact]
 	public void FencesFallsAndKillEndTheRun()
 	{
-		var g = new Game().Level(0).Click("Play").Do("wait 0.5").Place(-2, 20).Do("wait 0.6");
+		var g = new Game(setup: x => x.Level(0)).Click("Play").Do("wait 0.5").Place(-2, 20).Do("wait 0.6");
 		Assert.False(g.Runner.game);
 		g = new Game().Click("Play").Do("wait 0.5");
 		g.Player.position = new Vector3(0, -6, 5);
@@ -129,7 +131,7 @@ public class RunnerTests
 	[Fact]
 	public void NewBlocksAreSpawnedAheadAndOnlyTwoStay()
 	{
-		var g = new Game().Level(0).Click("Play").Do("wait 0.5");
+		var g = new Game(setup: x => x.Level(0)).Click("Play").Do("wait 0.5");
 		Assert.Equal(26, g.Find("Block1(Clone)").transform.position.z);
 		g.Do("wait 5.7");
 		Assert.Equal(new float[] { 26, 52 }, Engine.scene.Where(o => o.name == "Block1(Clone)").Select(o => o.transform.position.z));
@@ -139,15 +141,15 @@ public class RunnerTests
 	[Fact]
 	public void CoinsCountAndCountDoubleAboveSevenAndAHalf()
 	{
-		var g = new Game().Level(0).Click("Play").Do("wait 4.5");
+		var g = new Game(setup: x => x.Level(0)).Click("Play").Do("wait 4.5");
 		Assert.Equal(3, g.Get<money>("Player").lulz);
 		Assert.True(Game.Logged("sound coin"));
-		g = new Game().Level(0).Click("Play").Do("wait 0.5").Place(0, 12);
+		g = new Game(setup: x => x.Level(0)).Click("Play").Do("wait 0.5").Place(0, 12);
 		g.Runner.speed = 7.5f;
 		g.Runner.boost = 0;
 		g.Do("wait 1.2");
 		Assert.Equal(3, g.Get<money>("Player").lulz);
-		g = new Game().Level(0).Click("Play").Do("wait 0.5").Place(0, 10);
+		g = new Game(setup: x => x.Level(0)).Click("Play").Do("wait 0.5").Place(0, 10);
 		g.Runner.speed = 8;
 		g.Do("wait 1.5");
 		Assert.Equal(6, g.Get<money>("Player").lulz);
@@ -197,7 +199,7 @@ public class RunnerTests
 	[Fact]
 	public void TheMagnetPullsCoinsForItsTimeAndStopsAtGameOver()
 	{
-		var g = new Game().Level(0).Click("Play").Do("wait 0.1").Place(2, 4).Do("send Player Addition 2", "wait 0.1");
+		var g = new Game(setup: x => x.Level(0)).Click("Play").Do("wait 0.1").Place(2, 4).Do("send Player Addition 2", "wait 0.1");
 		Assert.True(g.Find("Magnet").active);
 		Assert.Equal("magnetRun", g.Clip("Player"));
 		g.Do("wait 4.5");
@@ -227,6 +229,9 @@ public class RunnerTests
 		Assert.True(g.Shows("Play"));
 		Assert.NotNull(g.Find("StartBlock(Clone)"));
 		Assert.False(g.Find("RecordMarker").active);
+		g.Click("Play").Do("wait 2");
+		Assert.True(g.Runner.game);
+		Assert.Equal(0, g.Player.position.y, 2);
 
 		g = new Game(Game.Saved(("record", 120))).Click("Play").Do("send Player GameOver", "wait 5");
 		Assert.True(g.Shows("Record: 120 m"));
@@ -240,13 +245,16 @@ public class RunnerTests
 	[Fact]
 	public void ReviveShowsTheAdvertAndResumesWithAShield()
 	{
-		var g = new Game().Click("Play").Do("wait 1", "send Player GameOver", "wait 5").Click("Revive").Do("wait 1");
+		var g = new Game().Click("Play").Do("wait 4.9", "send Player GameOver", "wait 5").Click("Revive").Do("wait 1");
 		Assert.True(Game.Logged("advert shown"));
 		Assert.InRange(g.Player.position.y, 1, 5);
 		g.Do("wait 1.1");
 		Assert.True(g.Runner.game);
 		Assert.Equal(5, g.Runner.speed, 1);
 		Assert.True(g.Find("Shield").active);
+		g.Do("wait 4");
+		Assert.Equal(0, g.Player.position.y, 2);
+		Assert.Contains(Engine.scene, o => o.name.StartsWith("Block") && o.transform.position.z == 52);
 		g.Player.position = new Vector3(0, -6, 50);
 		g.Do("wait 5");
 		Assert.True(g.Shows("Menu"));

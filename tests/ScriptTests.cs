@@ -56,16 +56,15 @@ public class ScriptTests
 	[Fact]
 	public void CamLeftSwingsTheCameraOutAndCamRightBringsItBack()
 	{
-		var g = new Game();
-		GameObject block2 = g.Cont.blocksGroup[1];
-		g.Level(0).Click("Play").Do("wait 3");
+		GameObject block2 = null;
+		var g = new Game(setup: x => { block2 = x.Cont.blocksGroup[1]; x.Level(0); }).Click("Play").Do("wait 3");
 		Transform camera = g.Find("MainCamera").transform;
 		Assert.Equal(2.5f, camera.localPosition.x);
 		g.Cont.blocksGroup = new[] { block2 };
 		g.Place(0, 27).Runner.speed = 8;
 		g.Do("wait 2.2");
 		Assert.Equal(0, camera.localPosition.x);
-		g = new Game().Level(0).Click("Play").Do("wait 3");
+		g = new Game(setup: x => x.Level(0)).Click("Play").Do("wait 3");
 		g.Runner.speed = g.Runner.boost = 0;
 		g.Do("wait 2.5");
 		Assert.Equal(2.5f, g.Find("MainCamera").transform.localPosition.x);
@@ -109,7 +108,7 @@ public class ScriptTests
 	[Fact]
 	public void TheChestOpensWithItsRewardAndClosesBehind()
 	{
-		var g = new Game().Level(1).Click("Play").Place(-2, 10).Do("wait 0.8");
+		var g = new Game(setup: x => x.Level(1)).Click("Play").Place(-2, 10).Do("wait 0.8");
 		Assert.Equal("chest", g.Clip("Chest"));
 		Assert.True(g.Find("RewardCoins").active);
 		g.Do("wait 0.8");
@@ -176,7 +175,7 @@ public class ScriptTests
 	[Fact]
 	public void TheMagnetPickupSendsAdditionToThePlayerAndGoes()
 	{
-		var g = new Game().Level(0).Click("Play").Do("wait 0.5").Place(-1, 33).Do("wait 1");
+		var g = new Game(setup: x => x.Level(0)).Click("Play").Do("wait 0.5").Place(-1, 33).Do("wait 1");
 		Assert.True(g.Find("Magnet").active);
 		Assert.Null(g.Find("MagnetPickup"));
 	}
