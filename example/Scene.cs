@@ -194,7 +194,6 @@ public static class Scene
 		pauseMenu.guiS = guiS;
 		pauseMenu.window = Art("pauseWindow");
 
-		gameTime.customNum = 0;
 		gameTime.logoBlack = Art("logoBlack");
 		gameTime.runner = run;
 		gameTime.gameTimeGroup = new[]

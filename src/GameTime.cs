@@ -25,9 +25,9 @@ public class GameTime : MonoBehaviour
 
     public virtual void Start()
     {
-        // A customNum of 0 picks the slot from the local clock: 6–9 gives 1, 9–18 gives 2, 18–22
-        // gives 3, and the rest gives 4.
-        if( customNum == 0 )
+        // A customNum of 0 or less (the default is -1) picks the slot from the local clock: 6–9
+        // gives 1, 9–18 gives 2, 18–22 gives 3, and the rest gives 4.
+        if( customNum <= 0 )
         {
             hour = DateTime.Now.Hour;
             if( hour >= 6 && hour < 9 ) num = 1; else if( hour >= 9 && hour < 18 ) num = 2; else if( hour >= 18 && hour < 22 ) num = 3; else if( hour >= 22 || hour < 6 ) num = 4;

@@ -18,8 +18,8 @@ public class pause : MonoBehaviour
 
     public virtual void Update()
     {
-        // Escape only pauses, and only while the game runs at positive speed.
-        if( r.game && r.speed > 0 && Input.GetKeyDown( KeyCode.Escape ) )
+        // Escape only pauses, and only while the game runs unpaused at positive speed.
+        if( r.game && r.speed > 0 && !paused && Input.GetKeyDown( KeyCode.Escape ) )
         {
             paused = true;
             PauseFunction();

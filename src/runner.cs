@@ -58,7 +58,7 @@ public class runner : MonoBehaviour {
 	public string[] cText;	                                                                //Текст
 	public GuiSize guiS;                                                                    //Размеры и шрифты, которые будут изменяться для подгона гуя под все телефоны и планшеты
 	public void Start () {
-		AudioListener.volume = PlayerPrefs.GetFloat ("volume");                             //AudioListener.volume= Громкость всех звуков в двигле
+		AudioListener.volume = PlayerPrefs.GetFloat ("volume", 1);                          //AudioListener.volume= Громкость всех звуков в двигле
 		audio.clip = music [PlayerPrefs.GetInt ("musicSelect")];                            //Выбранная музыкальная дорожка
 		//Здесь присваивается аддитивным переменным значения
 		additionGroup [1].additionInt = PlayerPrefs.GetInt ("amountProtective");
@@ -377,7 +377,7 @@ public class runner : MonoBehaviour {
 							if (cSlotSkin != i) {
 								GUI.DrawTexture (new Rect (0, guiS.windowSize + Screen.height * 0.125f * (i - 1), Screen.height * 0.125f, Screen.height * 0.125f), skins [i], ScaleMode.StretchToFill, false, 10f);
 								if (GUI.Button (new Rect (Screen.height * 0.125f, guiS.windowSize + Screen.height * 0.125f * (i - 1), Screen.width - Screen.height * 0.25f, Screen.height * 0.125f), "Install")) { cSlotSkin = i; PlayerPrefs.SetInt ("currentSkin", cSlotSkin); SetSkin (skins [i] as Texture2D, true); }
-								if (skinLoad [i])                                                           if (GUI.Button (new Rect (Screen.width - Screen.height * 0.125f, guiS.windowSize + Screen.height * 0.125f * (i - 1), Screen.height * 0.125f, Screen.height * 0.125f), "Del")) { File.Delete (Application.persistentDataPath + "/" + "CustomSkin" + i + ".png"); skins [i] = null; ResetSkin (); }
+								if (skinLoad [i])                                                           if (GUI.Button (new Rect (Screen.width - Screen.height * 0.125f, guiS.windowSize + Screen.height * 0.125f * (i - 1), Screen.height * 0.125f, Screen.height * 0.125f), "Del")) { File.Delete (Application.persistentDataPath + "/" + "CustomSkin" + i + ".png"); skins [i] = null; if (cSlotSkin == i) ResetSkin (); }
 							} else                                                                          if (GUI.Button (new Rect (0, guiS.windowSize + Screen.height * 0.125f * (i - 1), Screen.width, Screen.height * 0.125f), "Installed")) { }
 						} else                                                          if (GUI.Button (new Rect (0, guiS.windowSize + Screen.height * 0.125f * (i - 1), Screen.width, Screen.height * 0.125f), "Null")) { }
 					}

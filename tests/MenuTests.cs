@@ -130,11 +130,11 @@ public class MenuTests
 	[Fact]
 	public void SettingsSoundOptimizationAboutAndRestart()
 	{
-		var g = new Game().Click("Settings").Click("Sound OFF");
-		Assert.Equal(1, AudioListener.volume);
-		Assert.Equal(1, PlayerPrefs.GetFloat("volume"));
-		g.Click("Sound ON");
+		var g = new Game().Click("Settings").Click("Sound ON");
+		Assert.Equal(0, AudioListener.volume);
 		Assert.Equal(0, PlayerPrefs.GetFloat("volume"));
+		g.Click("Sound OFF");
+		Assert.Equal(1, PlayerPrefs.GetFloat("volume"));
 		g.Click("Optimization: 0");
 		Assert.Equal(1, PlayerPrefs.GetInt("optimizationCont"));
 		Assert.True(g.Shows("1. the view distance and fog"));
@@ -182,9 +182,10 @@ public class MenuTests
 
 		g = new Game();
 		Assert.Equal(5, g.Runner.additionGroup[2].additionFloat);
-		g.Click("Settings").Click("Sound OFF");
-		new Game(g.data);
 		Assert.Equal(1, AudioListener.volume);
+		g.Click("Settings").Click("Sound ON");
+		new Game(g.data);
+		Assert.Equal(0, AudioListener.volume);
 		Assert.Equal(5, PlayerPrefs.GetFloat("magnetTime"));
 	}
 

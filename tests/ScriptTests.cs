@@ -10,17 +10,20 @@ public class ScriptTests
 	[Fact]
 	public void PauseStopsTimeAndSoundUntilContinue()
 	{
-		var g = new Game().Click("Play").Do("wait 0.5", "press Escape", "wait 0.1");
+		var g = new Game().Click("Play").Do("wait 0.5", "press Escape", "wait 0.1", "release Escape", "press Escape", "wait 0.1");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(0, AudioListener.volume);
 		float z = g.Player.position.z;
-		g.Do("wait 1").Click("Sound OFF");
+		g.Do("wait 1");
 		Assert.Equal(z, g.Player.position.z);
-		Assert.Equal(1, PlayerPrefs.GetFloat("volume"));
 		g.Click("Continue");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(1, AudioListener.volume);
-		g.Do("wait 0.1").Click("||");
+		g.Do("wait 0.1").Click("||").Click("Sound ON");
+		Assert.Equal(0, PlayerPrefs.GetFloat("volume"));
+		g.Click("Continue");
+		Assert.Equal(0, AudioListener.volume);
+		g.Click("||");
 		Assert.Equal(0, Time.timeScale);
 		g.Click("Exit");
 		Assert.True(Engine.quit);

@@ -310,7 +310,7 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key) { return values.TryGetValue(key, out object v) && v is int i ? i : 0; }
-		public static float GetFloat(string key) { return values.TryGetValue(key, out object v) && v is float f ? f : 0; }
+		public static float GetFloat(string key, float defaultValue = 0) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
 	}
