@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 [Serializable]
 public class money : MonoBehaviour
@@ -64,6 +63,6 @@ public class money : MonoBehaviour
     {
         GUI.DrawTexture( new Rect( wight, 0, guiS.windowSize * 3, guiS.windowSize ), gui );
         GUI.Label( new Rect( wight2 - guiS.windowSize * 1.15f, 0, guiS.windowSize, guiS.windowSize ), "2X", TextStyle );
-        GUI.Label( new Rect( wight2, 0, guiS.windowSize, guiS.windowSize ), RuntimeServices.op_Addition( string.Empty, lulz ), TextStyle );
+        GUI.Label( new Rect( wight2, 0, guiS.windowSize, guiS.windowSize ), string.Empty + lulz, TextStyle );
     }
 }
