@@ -8,15 +8,13 @@ public class CameraRotation :  MonoBehaviour {
     private  Vector3 relativePos;
     private  Quaternion  rotation;
     public void Start () {
-        bool flag = true;
-        if (FindPlayer == flag){
+        if (FindPlayer){
         target = GameObject.FindWithTag("Player");
         }
     }
     public void Update () {
-        bool flag = true;
         // When set, the camera overrides any player found in Start, every frame.
-        if (this.CameraRotate == flag && Camera.main != null){
+        if (CameraRotate && Camera.main != null){
         target = Camera.main.gameObject;
         }
         if (target != null){

@@ -60,7 +60,7 @@ public class DamageReceiver : MonoBehaviour
         {
             // Kills at once whatever the hp, using the DubstepDead effect when one is set and the
             // normal one otherwise.
-            if( ( DubstepDead != null ) ) Instantiate( DubstepDead, body.transform.position, body.transform.rotation ); else Instantiate( dead, body.transform.position, body.transform.rotation );
+            if( DubstepDead != null ) Instantiate( DubstepDead, body.transform.position, body.transform.rotation ); else Instantiate( dead, body.transform.position, body.transform.rotation );
             WantedSend();
             Destroy( body );
         }

@@ -29,43 +29,27 @@ public class fps_control : MonoBehaviour
         // in one step.
         if( horizontal > 0 )
         {
-            float rightX = PlayerPos[ 0 ] + speed;
             Vector3 rightPosition = gameObject.transform.position;
-            {
-                rightPosition.x = rightX;
-                gameObject.transform.position = rightPosition;
-            }
-            ;
+            rightPosition.x = PlayerPos[ 0 ] + speed;
+            gameObject.transform.position = rightPosition;
         }
         if( horizontal < 0 )
         {
-            float leftX = PlayerPos[ 0 ] - speed;
             Vector3 leftPosition = gameObject.transform.position;
-            {
-                leftPosition.x = leftX;
-                gameObject.transform.position = leftPosition;
-            }
-            ;
+            leftPosition.x = PlayerPos[ 0 ] - speed;
+            gameObject.transform.position = leftPosition;
         }
         if( vertical > 0 )
         {
-            float forwardZ = PlayerPos[ 1 ] + speed;
             Vector3 forwardPosition = gameObject.transform.position;
-            {
-                forwardPosition.z = forwardZ;
-                gameObject.transform.position = forwardPosition;
-            }
-            ;
+            forwardPosition.z = PlayerPos[ 1 ] + speed;
+            gameObject.transform.position = forwardPosition;
         }
         if( vertical < 0 )
         {
-            float backZ = PlayerPos[ 1 ] - speed;
             Vector3 backPosition = gameObject.transform.position;
-            {
-                backPosition.z = backZ;
-                gameObject.transform.position = backPosition;
-            }
-            ;
+            backPosition.z = PlayerPos[ 1 ] - speed;
+            gameObject.transform.position = backPosition;
         }
     }
 }

@@ -20,7 +20,7 @@ public class money : MonoBehaviour
 
     public virtual void Start()
     {
-        TextStyle.fontSize = (int)( guiS.fontSize );
+        TextStyle.fontSize = (int)guiS.fontSize;
         StartMoney();
     }
 

@@ -72,7 +72,7 @@ public class runner : MonoBehaviour {
 		}
 		cashedTransform = transform; cashedAnimation = animation;                           //Присваиваются кешированные значения
 		cashedAudioSource = audio; cashedRigidbody = rigidbody; 
-		mComp = (GetComponent(typeof(money))) as money;	                                    //Присваивается компонент
+		mComp = GetComponent(typeof(money)) as money;	                                    //Присваивается компонент
 		if (Application.systemLanguage == SystemLanguage.Russian || Application.systemLanguage == SystemLanguage.Belarusian || Application.systemLanguage == SystemLanguage.Ukrainian) {	//Если язык системы такой и такой, то
 			for (int i = 0; i < cText.Length; i++)	cText [i]=textsRu [i];							//Присваивается значение всех русских строк в текст
 		} else {																						//Иначе, т.е. другой язык, то
@@ -189,15 +189,15 @@ public class runner : MonoBehaviour {
 					// The character slides toward the lane x = posStat at 5 units per second;
 					// modules[2] is the remaining distance |x| - |posStat|, and once it is under
 					// one frame's step (deltaTime * 5) x snaps to the lane.
-					if (!(cashedTransform.position.x <= (float)posStat)) cashedTransform.position = new Vector3(cashedTransform.position.x - deltaTime * 5, cashedTransform.position.y, cashedTransform.position.z);
-					else if (!(cashedTransform.position.x >= (float)posStat)) cashedTransform.position = new Vector3(cashedTransform.position.x + deltaTime * 5, cashedTransform.position.y, cashedTransform.position.z);
+					if (!(cashedTransform.position.x <= posStat)) cashedTransform.position = new Vector3(cashedTransform.position.x - deltaTime * 5, cashedTransform.position.y, cashedTransform.position.z);
+					else if (!(cashedTransform.position.x >= posStat)) cashedTransform.position = new Vector3(cashedTransform.position.x + deltaTime * 5, cashedTransform.position.y, cashedTransform.position.z);
 					if (!(cashedTransform.position.x >= 0)) modules [0] = -cashedTransform.position.x; else modules[0] = cashedTransform.position.x;
 					if (posStat < 0) modules [1] = -posStat; else modules[1] = posStat;
 					// This is a difference of magnitudes, not a signed distance, so it only
 					// matches the real gap when x and posStat have the same sign.
 					if (!(modules[0] - modules[1] >= 0)) modules [2] = -(modules [0] - modules [1]); else modules[2] = modules[0] - modules[1];
 				
-					if (!(modules[2] >= deltaTime*5)) { cashedTransform.position = new Vector3((float)posStat, cashedTransform.position.y, cashedTransform.position.z); }
+					if (!(modules[2] >= deltaTime*5)) { cashedTransform.position = new Vector3(posStat, cashedTransform.position.y, cashedTransform.position.z); }
 					// Falling below y = -5 ends the run, and so does speed dropping under 4.5
 					// while above 0, which is how a slowdown from catch or clung ends in a loss;
 					// Kill sets speed to 4 to trigger this path.

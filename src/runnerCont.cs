@@ -54,9 +54,8 @@ public class runnerCont : MonoBehaviour
 		// at z 152, where the counter reads 150.
 		if(record >100)
 		{
-		int aD=record+2;
 		Vector3 pos=aDead.position;
-		pos.z=aD;
+		pos.z=record+2;
 		aDead.position=pos;
 		}else aDead.gameObject.SetActive(false);
 
@@ -149,8 +148,7 @@ public class runnerCont : MonoBehaviour
 	ProtectAdd(50);
 	pRunner.StartGame();
 	Vector3 pV=player.rigidbody.velocity;
-	float pV1=0;
-	pV.y=pV1;
+	pV.y=0;
 	player.rigidbody.velocity=pV;
 	pRunner.revivaling=false;
 	yield break;
@@ -315,9 +313,8 @@ public void Optimization()
 
 		if(record >100)
 		{
-		int aD=record+2;
 		Vector3 pos=aDead.position;
-		pos.z=aD;
+		pos.z=record+2;
 		aDead.position=pos;
 		aDead.gameObject.SetActive(true);
 		}
