@@ -324,7 +324,7 @@ public void Optimization()
 
 public void Shop()
 {
-iTween.MoveTo(Camera.main.gameObject,iTween.Hash("position",new Vector3(1.2f,-2.8f,-3.8f),"islocal",true,"time",1));
+iTween.MoveTo(Camera.main.gameObject,iTween.Hash("position",pRunner.shopCamPos,"islocal",true,"time",1));
 }
 
 }
