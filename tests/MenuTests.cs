@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The menus, saved state and quality: jobs 11 to 18 of shared/JOBS.md and their rules.</summary>
+/// <summary>The menus, saved state and quality, and their rules.</summary>
 public class MenuTests
 {
 	[Fact]

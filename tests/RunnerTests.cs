@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The run itself: jobs 1 to 10 of shared/JOBS.md and the rules they rest on.</summary>
+/// <summary>The run itself and the rules it rests on.</summary>
 public class RunnerTests
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The other scripts: jobs 19 to 33 of shared/JOBS.md.</summary>
+/// <summary>The other scripts.</summary>
 public class ScriptTests
 {
 	static float Yaw(Vector3 from, Vector3 to) { return (float)((Math.Atan2(to.x - from.x, to.z - from.z) * 180 / Math.PI + 360) % 360); }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity 4 player loop and its static services (Time, Input, Screen, Application,
 // PlayerPrefs, Debug). Engine is the stand-in's own class, not Unity's API: the host runs frames,
-// feeds input and reads what was drawn through it. See shared/ENGINE.md.
+// feeds input and reads what was drawn through it.
 using System;
 using System.Collections;
 using System.Collections.Generic;

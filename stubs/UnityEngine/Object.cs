@@ -1,5 +1,5 @@
 // Stand-in for Unity 4's object model (UnityEngine.Object, GameObject, Component, Behaviour,
-// MonoBehaviour, Transform, coroutines, SendMessage). No Unity runs here: see shared/ENGINE.md.
+// MonoBehaviour, Transform, coroutines, SendMessage). No Unity runs here.
 using System;
 using System.Collections;
 using System.Collections.Generic;
